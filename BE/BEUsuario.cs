@@ -1,0 +1,7 @@
+namespace BE
+{
+    public class BEUsuario
+    {
+        public int Cod_Usu { get; set; }
+    }
+}
