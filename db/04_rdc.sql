@@ -66,3 +66,9 @@ RETURNS SETOF rdc LANGUAGE sql AS $$
       AND ("Cod_Rdc" = 0 OR Cod_Rdc = "Cod_Rdc")
     ORDER BY Cod_Rdc
 $$;
+
+-- The QA hand-off date is the server's now().
+CREATE FUNCTION sp_ActualizarFechaEnvioQA("Cod_Rdc" int)
+RETURNS void LANGUAGE sql AS $$
+    UPDATE rdc SET Fec_Env_QA = now() WHERE Cod_Rdc = "Cod_Rdc"
+$$;
