@@ -89,30 +89,30 @@ RETURNS SETOF rdc LANGUAGE sql AS $$
     ORDER BY Cod_Rdc
 $$;
 
--- @criterio of the lists by state: an RDC's key, 0 for all.
+-- The lists by state, of any user; @criterio is an RDC's key, 0 for all.
 CREATE FUNCTION sp_ObtenerTodosRDCTentativas("criterio" int)
 RETURNS SETOF rdc LANGUAGE sql AS $$
-    SELECT * FROM rdc WHERE Est_Rdc = 1 AND ("criterio" = 0 OR Cod_Rdc = "criterio") ORDER BY Cod_Rdc
+    SELECT * FROM sp_ObtenerRDCPorEstado(0, "criterio", 1)
 $$;
 
 CREATE FUNCTION sp_ObtenerTodosRDCQA("criterio" int)
 RETURNS SETOF rdc LANGUAGE sql AS $$
-    SELECT * FROM rdc WHERE Est_Rdc = 2 AND ("criterio" = 0 OR Cod_Rdc = "criterio") ORDER BY Cod_Rdc
+    SELECT * FROM sp_ObtenerRDCPorEstado(0, "criterio", 2)
 $$;
 
 CREATE FUNCTION sp_ObtenerTodosContenidoRDCQA("criterio" int)
 RETURNS SETOF rdc LANGUAGE sql AS $$
-    SELECT * FROM rdc WHERE Est_Rdc = 3 AND ("criterio" = 0 OR Cod_Rdc = "criterio") ORDER BY Cod_Rdc
+    SELECT * FROM sp_ObtenerRDCPorEstado(0, "criterio", 3)
 $$;
 
 CREATE FUNCTION sp_ObtenerTodosPruebaQA("criterio" int)
 RETURNS SETOF rdc LANGUAGE sql AS $$
-    SELECT * FROM rdc WHERE Est_Rdc = 4 AND ("criterio" = 0 OR Cod_Rdc = "criterio") ORDER BY Cod_Rdc
+    SELECT * FROM sp_ObtenerRDCPorEstado(0, "criterio", 4)
 $$;
 
 CREATE FUNCTION sp_ObtenerTodosPruebaUsuario("criterio" int)
 RETURNS SETOF rdc LANGUAGE sql AS $$
-    SELECT * FROM rdc WHERE Est_Rdc = 5 AND ("criterio" = 0 OR Cod_Rdc = "criterio") ORDER BY Cod_Rdc
+    SELECT * FROM sp_ObtenerRDCPorEstado(0, "criterio", 5)
 $$;
 
 -- @criterio is the request's key; it and @Cod_RDC 0 give all.
