@@ -37,7 +37,7 @@ namespace DA.Tests
 
         static string Nombre(int intCod)
         {
-            return (string)Fila(DAFuente.ObtenerTodos(""), "Cod_Fue", intCod)["Nom_Fue"];
+            return (string)DAFuente.ObtenerUno(intCod).Rows[0]["Nom_Fue"];
         }
 
         [Fact]
