@@ -20,5 +20,6 @@ namespace BE
         public DateTime Fec_Fin_Pusu { get; set; }
         public DateTime Fec_Ini_pp { get; set; }
         public DateTime Fec_Fin_pp { get; set; }
+        public DateTime Fec_Nvo_Comp { get; set; }
     }
 }

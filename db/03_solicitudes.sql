@@ -176,14 +176,15 @@ RETURNS SETOF gantt LANGUAGE sql AS $$
     SELECT * FROM gantt WHERE Cod_Gant = "Cod_Gant"
 $$;
 
--- The source is found by its name, @Nom_Fue.
-CREATE FUNCTION sp_updateFuente("Nom_Fue" text, "Tipo_Fue" text, "Ext_Fue" text, "Nro_Version" int,
-    "Fec_Ejec" timestamp, "Fec_Pase" timestamp, "Ruta_Destino" text, "Est_Fue" int, "Est_Prod" int)
+-- The source is found by its key, @Cod_Fue; its name may change with the rest.
+CREATE FUNCTION sp_updateFuente("Cod_Fue" int, "Nom_Fue" text, "Tipo_Fue" text, "Ext_Fue" text,
+    "Nro_Version" int, "Fec_Ejec" timestamp, "Fec_Pase" timestamp, "Ruta_Destino" text, "Est_Fue" int,
+    "Est_Prod" int)
 RETURNS void LANGUAGE sql AS $$
-    UPDATE fuente SET Tipo_Fue = "Tipo_Fue", Ext_Fue = "Ext_Fue", Nro_Version = "Nro_Version",
-        Fec_Ejec = "Fec_Ejec", Fec_Pase = "Fec_Pase", Ruta_Destino = "Ruta_Destino",
-        Est_Fue = "Est_Fue", Est_Prod = "Est_Prod"
-    WHERE Nom_Fue = "Nom_Fue"
+    UPDATE fuente SET Nom_Fue = "Nom_Fue", Tipo_Fue = "Tipo_Fue", Ext_Fue = "Ext_Fue",
+        Nro_Version = "Nro_Version", Fec_Ejec = "Fec_Ejec", Fec_Pase = "Fec_Pase",
+        Ruta_Destino = "Ruta_Destino", Est_Fue = "Est_Fue", Est_Prod = "Est_Prod"
+    WHERE Cod_Fue = "Cod_Fue"
 $$;
 
 CREATE FUNCTION sp_ActualizarEstadoFuente("Cod_Fue" int, "Est_Fue" int)

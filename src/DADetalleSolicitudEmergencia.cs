@@ -72,14 +72,14 @@ namespace DA
         }
 
         /// <summary>
-        /// Deletes by both the emergency request key and oBE.Cod_Fue, inside the caller's
-        /// transaction.
+        /// Deletes every detail of the emergency request (Cod_Fue 0 means all of them), inside the
+        /// caller's transaction.
         /// </summary>
         public static void Delete(BE.BEDetalleSolicitudEmergencia oBE, Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase sqlClient, System.Data.Common.DbTransaction oTx)
         {
             DbCommand cmd = sqlClient.GetStoredProcCommand("sp_deleteDetalleSolicitudEmergencia");
             sqlClient.AddInParameter(cmd, "@Cod_Sol_Emergencia", DbType.Int32, oBE.Cod_Sol_Emergencia);
-            sqlClient.AddInParameter(cmd, "@Cod_Fue", DbType.Int32, oBE.Cod_Fue);
+            sqlClient.AddInParameter(cmd, "@Cod_Fue", DbType.Int32, 0);
             sqlClient.ExecuteNonQuery(cmd, oTx);
         }
 		

@@ -33,14 +33,14 @@ namespace DA
         }
 
         /// <summary>
-        /// Update sends no Cod_Fue, so the procedure can only find the row by the values passed
-        /// here, such as Nom_Fue; changing that field changes which row is targeted.
+        /// Update finds the row by Cod_Fue, so every other field, Nom_Fue included, can change.
         /// </summary>
         public static void Update(BEFuente oBE)
         {
             SqlDatabase oSQLDatabase = new SqlDatabase(Configuracion.GetConnection);
             DbCommand oDBCommand = oSQLDatabase.GetStoredProcCommand("sp_updateFuente");
 
+            oSQLDatabase.AddInParameter(oDBCommand, "@Cod_Fue", DbType.Int32, oBE.Cod_Fue);
             oSQLDatabase.AddInParameter(oDBCommand, "@Nom_Fue", DbType.String, oBE.Nom_Fue);
             oSQLDatabase.AddInParameter(oDBCommand, "@Tipo_Fue", DbType.String, oBE.Tipo_Fue);
             oSQLDatabase.AddInParameter(oDBCommand, "@Ext_Fue", DbType.String, oBE.Ext_Fue);

@@ -34,9 +34,7 @@ namespace DA
             database.AddInParameter(cmd, "@Fec_Fin_Pusu", DbType.DateTime, oBE.Fec_Fin_Pusu);
             database.AddInParameter(cmd, "@Fec_Ini_pp", DbType.DateTime, oBE.Fec_Ini_pp);
             database.AddInParameter(cmd, "@Fec_Fin_pp", DbType.DateTime, oBE.Fec_Fin_pp);
-            // @Fec_Nvo_Comp is filled from Fec_Fin_Pqa, so the stored new commitment date always
-            // equals the QA end date passed one line earlier in the same call.
-            database.AddInParameter(cmd, "@Fec_Nvo_Comp", DbType.DateTime, oBE.Fec_Fin_Pqa);
+            database.AddInParameter(cmd, "@Fec_Nvo_Comp", DbType.DateTime, oBE.Fec_Nvo_Comp);
             database.AddInParameter(cmd, "@Id_Mot", DbType.Int32, oBE.Id_Mot);  
             database.AddInParameter(cmd, "@usuario_creacion", DbType.Int32, oBE.usuario_creacion);
             database.AddInParameter(cmd, "@usuario_modificacion", DbType.Int32, oBE.usuario_modificacion);

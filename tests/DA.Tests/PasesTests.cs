@@ -72,9 +72,9 @@ namespace DA.Tests
             DADetalleSolicitudEmergencia.IngresoDetalle(oBE, dt);
             Assert.Equal(new[] { f2, f3 }, Fuentes(DADetalleSolicitudEmergencia.ObtenerTodos(oBE)));
 
-            oBE.Cod_Fue = f2;
-            DADetalleSolicitudEmergencia.IngresoDetalle(oBE, Detalle());
-            Assert.Equal(new[] { f3 }, Fuentes(DADetalleSolicitudEmergencia.ObtenerTodos(oBE)));
+            oBE.Cod_Fue = f3;
+            DADetalleSolicitudEmergencia.IngresoDetalle(oBE, Detalle(f1));
+            Assert.Equal(new[] { f1 }, Fuentes(DADetalleSolicitudEmergencia.ObtenerTodos(oBE)));
         }
 
         [Fact]

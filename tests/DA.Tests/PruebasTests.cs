@@ -146,10 +146,10 @@ namespace DA.Tests
             int intRDC = NuevoRDC();
             DataRow mot = Motivo(2);
             Assert.Equal("Cambio de prioridades", mot["Desc_Mot"]);
-            DAReprogramacionRDC.Insert(new BEReprogramacionRDC { Cod_RDC = intRDC, Fec_Fin_Pqa = Dia, Id_Mot = (int)mot["Id_Mot"] });
+            DAReprogramacionRDC.Insert(new BEReprogramacionRDC { Cod_RDC = intRDC, Fec_Fin_Pqa = Dia, Fec_Nvo_Comp = Dia.AddDays(5), Id_Mot = (int)mot["Id_Mot"] });
 
             DataRow fila = Filas(DAReprogramacionRDC.ObtenerTodos(intRDC)).Single();
-            Assert.Equal(Dia, fila["Fec_Nvo_Comp"]);
+            Assert.Equal(new object[] { Dia, Dia.AddDays(5) }, new[] { fila["Fec_Fin_Pqa"], fila["Fec_Nvo_Comp"] });
             int intRep = (int)fila["Cod_Rep"];
             DAReprogramacionRDC.Auditoria(intRep, 1);
             Assert.Equal(mot["Id_Mot"], DAReprogramacionRDC.ObtenerUno(intRep).Rows[0]["Id_Mot"]);
@@ -161,7 +161,7 @@ namespace DA.Tests
             int intRDC = NuevoRDC();
             DataRow mot = Motivo(1);
             foreach (int intDias in new[] { 0, 60 })
-                DAReprogramacionRDC.Insert(new BEReprogramacionRDC { Cod_RDC = intRDC, Fec_Fin_Pqa = Dia.AddDays(intDias), Id_Mot = (int)mot["Id_Mot"] });
+                DAReprogramacionRDC.Insert(new BEReprogramacionRDC { Cod_RDC = intRDC, Fec_Nvo_Comp = Dia.AddDays(intDias), Id_Mot = (int)mot["Id_Mot"] });
 
             DataRow fila = DAReprogramacionRDC.ReporteReprogramacionRDC(Dia.AddDays(-9), Dia).Tables[0].Select($"Cod_RDC = {intRDC}").Single();
             Assert.Equal(Dia, fila["Fec_Nvo_Comp"]);

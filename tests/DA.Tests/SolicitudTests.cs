@@ -79,15 +79,15 @@ namespace DA.Tests
         }
 
         [Fact]
-        public void Fuente_UpdatePorNombre()
+        public void Fuente_UpdatePorClave()
         {
             int intA = Datos.NuevaFuente(), intB = Datos.NuevaFuente();
-            string strNombre = (string)DAFuente.ObtenerUno(intA).Rows[0]["Nom_Fue"];
+            string strNombre = Datos.Unico("renombrada") + ".cs";
 
-            DAFuente.Update(new BEFuente { Nom_Fue = strNombre, Nro_Version = 2 });
+            DAFuente.Update(new BEFuente { Cod_Fue = intA, Nom_Fue = strNombre, Nro_Version = 2 });
             DAFuente.ActualizarEstadoFuente(intA, 3);
             var fila = DAFuente.ObtenerUno(intA).Rows[0];
-            Assert.Equal(new object[] { 2, 3 }, new[] { fila["Nro_Version"], fila["Est_Fue"] });
+            Assert.Equal(new object[] { strNombre, 2, 3 }, new[] { fila["Nom_Fue"], fila["Nro_Version"], fila["Est_Fue"] });
             Assert.Equal(1, DAFuente.ObtenerUno(intB).Rows[0]["Nro_Version"]);
 
             DAFuente.Delete(new BEFuente { Cod_Fue = intA });
