@@ -20,15 +20,14 @@ namespace DA
 		/// </summary>
 		public static void Insert (BE.BEDetalleRdc oBE)
         {
-            var _with1 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with1.GetStoredProcCommand("sp_insertDetalleRdc");
-            var _with2 = _with1;
-            _with2.AddInParameter(cmd, "@Cod_Fue", DbType.Int32, oBE.Cod_Fue);
-            _with2.AddInParameter(cmd, "@Version", DbType.Int32, oBE.Version);
-            _with2.AddInParameter(cmd, "@Ruta_Origen", DbType.String, oBE.Ruta_Origen);
-            _with2.AddInParameter(cmd, "@Fec_Fue", DbType.DateTime, oBE.Fec_Fue);
-            _with2.AddInParameter(cmd, "@Desc_Cam_Fue", DbType.String, oBE.Desc_Cam_Fue);
-            _with2.ExecuteNonQuery(cmd);
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_insertDetalleRdc");
+            database.AddInParameter(cmd, "@Cod_Fue", DbType.Int32, oBE.Cod_Fue);
+            database.AddInParameter(cmd, "@Version", DbType.Int32, oBE.Version);
+            database.AddInParameter(cmd, "@Ruta_Origen", DbType.String, oBE.Ruta_Origen);
+            database.AddInParameter(cmd, "@Fec_Fue", DbType.DateTime, oBE.Fec_Fue);
+            database.AddInParameter(cmd, "@Desc_Cam_Fue", DbType.String, oBE.Desc_Cam_Fue);
+            database.ExecuteNonQuery(cmd);
         }
 
 		/// <summary>
@@ -36,16 +35,15 @@ namespace DA
 		/// </summary>
 		public static void Update(BE.BEDetalleRdc oBE)
         {
-            var _with3 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with3.GetStoredProcCommand("sp_updateDetalleRdc");
-            var _with4 = _with3;
-            _with4.AddInParameter(cmd, "@Cod_Rdc", DbType.Int32, oBE.Cod_Rdc);
-            _with4.AddInParameter(cmd, "@Cod_Fue", DbType.Int32, oBE.Cod_Fue);
-            _with4.AddInParameter(cmd, "@Version", DbType.Int32, oBE.Version);
-            _with4.AddInParameter(cmd, "@Ruta_Origen", DbType.String, oBE.Ruta_Origen);
-            _with4.AddInParameter(cmd, "@Fec_Fue", DbType.DateTime, oBE.Fec_Fue);
-            _with4.AddInParameter(cmd, "@Desc_Cam_Fue", DbType.String, oBE.Desc_Cam_Fue);
-            _with4.ExecuteNonQuery(cmd);
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_updateDetalleRdc");
+            database.AddInParameter(cmd, "@Cod_Rdc", DbType.Int32, oBE.Cod_Rdc);
+            database.AddInParameter(cmd, "@Cod_Fue", DbType.Int32, oBE.Cod_Fue);
+            database.AddInParameter(cmd, "@Version", DbType.Int32, oBE.Version);
+            database.AddInParameter(cmd, "@Ruta_Origen", DbType.String, oBE.Ruta_Origen);
+            database.AddInParameter(cmd, "@Fec_Fue", DbType.DateTime, oBE.Fec_Fue);
+            database.AddInParameter(cmd, "@Desc_Cam_Fue", DbType.String, oBE.Desc_Cam_Fue);
+            database.ExecuteNonQuery(cmd);
         }
 
 		/// <summary>
@@ -53,36 +51,33 @@ namespace DA
 		/// </summary>
 		public static void Delete(BE.BEDetalleRdc oBE)
         {
-            var _with5 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with5.GetStoredProcCommand("sp_deleteDetalleRdc");
-            var _with6 = _with5;
-            _with6.AddInParameter(cmd, "@Cod_Rdc", DbType.Int32, oBE.Cod_Rdc);
-            _with6.ExecuteNonQuery(cmd);
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_deleteDetalleRdc");
+            database.AddInParameter(cmd, "@Cod_Rdc", DbType.Int32, oBE.Cod_Rdc);
+            database.ExecuteNonQuery(cmd);
         }
 		
 
 		/// <summary>
 		/// Takes no filter and returns every row from the first result set.
 		/// </summary>
-		public static System.Data.DataTable ObtenerTodos()
+		public static DataTable ObtenerTodos()
         {
-            var _with7 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with7.GetStoredProcCommand("sp_ObtenerTodosDetalleRdc");
-            var _with8 = _with7;
-            return _with8.ExecuteDataSet(cmd).Tables[0];
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_ObtenerTodosDetalleRdc");
+            return database.ExecuteDataSet(cmd).Tables[0];
         }
 		
 		
 		/// <summary>
 		/// Only oBE.Cod_Rdc is read. An unknown key gives an empty table rather than an exception.
 		/// </summary>
-		public static System.Data.DataTable ObtenerUno(BE.BEDetalleRdc oBE)
+		public static DataTable ObtenerUno(BE.BEDetalleRdc oBE)
         {
-            var _with9 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with9.GetStoredProcCommand("sp_ObtenerUnoDetalleRdc");
-            var _with10 = _with9;
-            _with10.AddInParameter(cmd, "@Cod_Rdc", DbType.Int32, oBE.Cod_Rdc);
-            return _with10.ExecuteDataSet(cmd).Tables[0];
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_ObtenerUnoDetalleRdc");
+            database.AddInParameter(cmd, "@Cod_Rdc", DbType.Int32, oBE.Cod_Rdc);
+            return database.ExecuteDataSet(cmd).Tables[0];
         }
     }
 }

@@ -21,11 +21,11 @@ namespace DA
         /// share one transaction, so a failure leaves the old details in place. An empty dt simply
         /// removes the details.
         /// </summary>
-        public static void IngresoDetalle(BE.BEDetalleSolicitudEmergencia oBE, System.Data.DataTable dt)
+        public static void IngresoDetalle(BE.BEDetalleSolicitudEmergencia oBE, DataTable dt)
         {
-            var _with1 = new SqlDatabase(BE.Configuracion.GetConnection);
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
 
-            using (DbConnection con = _with1.CreateConnection())
+            using (DbConnection con = database.CreateConnection())
             {
 
                 con.Open();
@@ -34,10 +34,10 @@ namespace DA
                 {
                     // The delete must run before the inserts, or the new rows would be removed
                     // along with the old ones.
-                    Delete(oBE, _with1, oTx);
+                    Delete(oBE, database, oTx);
                     foreach (DataRow dr in dt.Rows)
                     {
-                        Insert(dr, oBE.Cod_Sol_Emergencia, _with1, oTx);
+                        Insert(dr, oBE.Cod_Sol_Emergencia, database, oTx);
                     }
                     oTx.Commit();
 
@@ -57,7 +57,7 @@ namespace DA
 		/// Every row in dt must have the columns Cod_Fue, Desc_Cam, Ruta_Origen and Fec_Fue. A
 		/// missing column throws, which rolls back the whole replacement.
 		/// </summary>
-		public static void Insert(System.Data.DataRow dr, int intCod_Sol_Emergencia, Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase sqlClient, System.Data.Common.DbTransaction oTx)
+		public static void Insert(DataRow dr, int intCod_Sol_Emergencia, SqlDatabase sqlClient, DbTransaction oTx)
         {
 
             DbCommand cmd = sqlClient.GetStoredProcCommand("sp_InsertarDetalleSolicitudEmergencia");
@@ -75,7 +75,7 @@ namespace DA
         /// Deletes every detail of the emergency request (Cod_Fue 0 means all of them), inside the
         /// caller's transaction.
         /// </summary>
-        public static void Delete(BE.BEDetalleSolicitudEmergencia oBE, Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase sqlClient, System.Data.Common.DbTransaction oTx)
+        public static void Delete(BE.BEDetalleSolicitudEmergencia oBE, SqlDatabase sqlClient, DbTransaction oTx)
         {
             DbCommand cmd = sqlClient.GetStoredProcCommand("sp_deleteDetalleSolicitudEmergencia");
             sqlClient.AddInParameter(cmd, "@Cod_Sol_Emergencia", DbType.Int32, oBE.Cod_Sol_Emergencia);
@@ -87,13 +87,12 @@ namespace DA
         /// <summary>
         /// Reads outside any transaction, so it sees only committed details.
         /// </summary>
-        public static System.Data.DataTable ObtenerTodos(BE.BEDetalleSolicitudEmergencia oBE)
+        public static DataTable ObtenerTodos(BE.BEDetalleSolicitudEmergencia oBE)
         {
-            var _with2 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with2.GetStoredProcCommand("sp_ObtenerDetalleSolicitudEmergencia");
-            var _with3 = _with2;
-            _with3.AddInParameter(cmd, "@Cod_Sol_Emergencia", DbType.Int32, oBE.Cod_Sol_Emergencia);
-            return _with3.ExecuteDataSet(cmd).Tables[0];
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_ObtenerDetalleSolicitudEmergencia");
+            database.AddInParameter(cmd, "@Cod_Sol_Emergencia", DbType.Int32, oBE.Cod_Sol_Emergencia);
+            return database.ExecuteDataSet(cmd).Tables[0];
         }
 	}
 }

@@ -61,12 +61,12 @@ namespace DA
         /// <summary>
         /// Filters by Cod_InfObs, the report key, not by RDC.
         /// </summary>
-        public static DataTable ObtenerUnoObservacion(int intCodObs)
+        public static DataTable ObtenerUnoObservacion(int intCodInfObs)
         {
             SqlDatabase oSQLDatabase = new SqlDatabase(Configuracion.GetConnection);
             DbCommand oDBCommand = oSQLDatabase.GetStoredProcCommand("sp_ObtenerUnoObservacion");
 
-            oSQLDatabase.AddInParameter(oDBCommand, "@Cod_InfObs", DbType.Int32, intCodObs);
+            oSQLDatabase.AddInParameter(oDBCommand, "@Cod_InfObs", DbType.Int32, intCodInfObs);
 
             return oSQLDatabase.ExecuteDataSet(oDBCommand).Tables[0];
         }

@@ -20,18 +20,17 @@ namespace DA
         /// </summary>
         public static int Insert(BE.BESolicitudFuente oBE)
         {
-            var _with1 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with1.GetStoredProcCommand("sp_InsertarSolicitudFuente");
-            var _with2 = _with1;
-            _with2.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, oBE.Cod_SolFue);
-            _with2.AddInParameter(cmd, "@Cod_Sol", DbType.Int32, oBE.Cod_Sol);
-            _with2.AddInParameter(cmd, "@Cod_Tipo", DbType.Int32, oBE.Cod_Tipo);
-            _with2.AddInParameter(cmd, "@Est_SolFue", DbType.Int32, oBE.Est_SolFue);
-            _with2.AddInParameter(cmd, "@usuario_creacion", DbType.Int32, oBE.usuario_creacion);
-            _with2.AddInParameter(cmd, "@usuario_modificacion", DbType.Int32, oBE.usuario_modificacion);
-            _with2.AddInParameter(cmd, "@Rut_SolFue", DbType.String, oBE.Rut_SolFue);
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_InsertarSolicitudFuente");
+            database.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, oBE.Cod_SolFue);
+            database.AddInParameter(cmd, "@Cod_Sol", DbType.Int32, oBE.Cod_Sol);
+            database.AddInParameter(cmd, "@Cod_Tipo", DbType.Int32, oBE.Cod_Tipo);
+            database.AddInParameter(cmd, "@Est_SolFue", DbType.Int32, oBE.Est_SolFue);
+            database.AddInParameter(cmd, "@usuario_creacion", DbType.Int32, oBE.usuario_creacion);
+            database.AddInParameter(cmd, "@usuario_modificacion", DbType.Int32, oBE.usuario_modificacion);
+            database.AddInParameter(cmd, "@Rut_SolFue", DbType.String, oBE.Rut_SolFue);
             // The return value depends entirely on what the procedure selects.
-            return Convert.ToInt32(_with2.ExecuteScalar(cmd));
+            return Convert.ToInt32(database.ExecuteScalar(cmd));
         }
 
         /// <summary>
@@ -39,12 +38,11 @@ namespace DA
         /// </summary>
         public static void Auditoria(int intCod_SolFue, int intUsuario_modificacion)
         {
-            var _with3 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with3.GetStoredProcCommand("sp_Auditoria_SolicitudFuente");
-            var _with4 = _with3;
-            _with4.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, intCod_SolFue);
-            _with4.AddInParameter(cmd, "@usuario_modificacion", DbType.Int32, intUsuario_modificacion);
-            _with4.ExecuteNonQuery(cmd);
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_Auditoria_SolicitudFuente");
+            database.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, intCod_SolFue);
+            database.AddInParameter(cmd, "@usuario_modificacion", DbType.Int32, intUsuario_modificacion);
+            database.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -52,11 +50,10 @@ namespace DA
         /// </summary>
         public static void Delete(BE.BESolicitudFuente oBE)
         {
-            var _with7 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with7.GetStoredProcCommand("sp_deleteSolicitudFuente");
-            var _with8 = _with7;
-            _with8.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, oBE.Cod_SolFue);
-            _with8.ExecuteNonQuery(cmd);
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_deleteSolicitudFuente");
+            database.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, oBE.Cod_SolFue);
+            database.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -64,13 +61,12 @@ namespace DA
         /// </summary>
         public static void Actualiza_RutaSolFue(int intCod_SolFue, int intCod_Sol, string strRuta_SolFue)
         {
-            var _with9 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with9.GetStoredProcCommand("sp_ActualizarSolicitudFuente_RutaSol");
-            var _with10 = _with9;
-            _with10.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, intCod_SolFue);
-            _with10.AddInParameter(cmd, "@Cod_Sol", DbType.Int32, intCod_Sol);
-            _with10.AddInParameter(cmd, "@Rut_SolFue", DbType.String, strRuta_SolFue);
-            _with10.ExecuteNonQuery(cmd);
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_ActualizarSolicitudFuente_RutaSol");
+            database.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, intCod_SolFue);
+            database.AddInParameter(cmd, "@Cod_Sol", DbType.Int32, intCod_Sol);
+            database.AddInParameter(cmd, "@Rut_SolFue", DbType.String, strRuta_SolFue);
+            database.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -78,12 +74,11 @@ namespace DA
         /// </summary>
         public static void Actualiza_EstadoSolFue(int intCod_SolFue, int intEst_SolFue)
         {
-            var _with11 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with11.GetStoredProcCommand("sp_ActualizarEstadoSolicitudFuente");
-            var _with12 = _with11;
-            _with12.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, intCod_SolFue);
-            _with12.AddInParameter(cmd, "@Est_SolFue", DbType.Int32, intEst_SolFue);
-            _with12.ExecuteNonQuery(cmd);
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_ActualizarEstadoSolicitudFuente");
+            database.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, intCod_SolFue);
+            database.AddInParameter(cmd, "@Est_SolFue", DbType.Int32, intEst_SolFue);
+            database.ExecuteNonQuery(cmd);
         }
 
 
@@ -91,36 +86,33 @@ namespace DA
         /// Returns the first result set only. If the procedure returns no result set, Tables[0]
         /// throws. If it matches no rows, the table is empty.
         /// </summary>
-        public static System.Data.DataTable ObtenerTodos(int intCodSolFuentes, int intEstado)
+        public static DataTable ObtenerTodos(int intCodSolFuentes, int intEstado)
         {
-            var _with13 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with13.GetStoredProcCommand("sp_ObtenerTodosSolicitudFuente");
-            var _with14 = _with13;
-            _with14.AddInParameter(cmd, "@SolicitudFuenteId", DbType.Int32, intCodSolFuentes);
-            _with14.AddInParameter(cmd, "@Est_Sol", DbType.Int32, intEstado);
-            return _with14.ExecuteDataSet(cmd).Tables[0];
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_ObtenerTodosSolicitudFuente");
+            database.AddInParameter(cmd, "@SolicitudFuenteId", DbType.Int32, intCodSolFuentes);
+            database.AddInParameter(cmd, "@Est_Sol", DbType.Int32, intEstado);
+            return database.ExecuteDataSet(cmd).Tables[0];
         }
 
-        public static System.Data.DataTable ObtenerUno(int intCodSolFuentes)
+        public static DataTable ObtenerUno(int intCodSolFuentes)
         {
-            var _with15 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with15.GetStoredProcCommand("sp_ObtenerUnoSolicitudFuente");
-            var _with16 = _with15;
-            _with16.AddInParameter(cmd, "@SolicitudFuenteId", DbType.Int32, intCodSolFuentes);
-            return _with16.ExecuteDataSet(cmd).Tables[0];
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_ObtenerUnoSolicitudFuente");
+            database.AddInParameter(cmd, "@SolicitudFuenteId", DbType.Int32, intCodSolFuentes);
+            return database.ExecuteDataSet(cmd).Tables[0];
         }
 
         /// <summary>
         /// The details are looked up by the request key together with the source key Cod_Fue.
         /// </summary>
-        public static System.Data.DataTable ObtenerDetalle(int intCodSolFue, int intCod_Fue)
+        public static DataTable ObtenerDetalle(int intCodSolFue, int intCod_Fue)
         {
-            var _with17 = new SqlDatabase(BE.Configuracion.GetConnection);
-            var cmd = _with17.GetStoredProcCommand("sp_ObtenerDetalleSolicitudFuente");
-            var _with18 = _with17;
-            _with18.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, intCodSolFue);
-            _with18.AddInParameter(cmd, "@Cod_Fue", DbType.Int32, intCod_Fue);
-            return _with18.ExecuteDataSet(cmd).Tables[0];
+            var database = new SqlDatabase(BE.Configuracion.GetConnection);
+            var cmd = database.GetStoredProcCommand("sp_ObtenerDetalleSolicitudFuente");
+            database.AddInParameter(cmd, "@Cod_SolFue", DbType.Int32, intCodSolFue);
+            database.AddInParameter(cmd, "@Cod_Fue", DbType.Int32, intCod_Fue);
+            return database.ExecuteDataSet(cmd).Tables[0];
         }
 
     }

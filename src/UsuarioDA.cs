@@ -43,12 +43,12 @@ namespace DA
 
         }
 
-        public static void EliminarUsuario(int uidUsuarioId)
+        public static void EliminarUsuario(int intUsuarioId)
         {
             SqlDatabase db = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbCommand = db.GetStoredProcCommand("EliminarUsuario");
             db.AddInParameter(dbCommand, "@UsuarioId", DbType.Int32,
-                uidUsuarioId);
+                intUsuarioId);
             db.ExecuteNonQuery(dbCommand);
 
         }
@@ -110,28 +110,27 @@ namespace DA
             return db.ExecuteDataSet(dbCommand).Tables[0];
         }
 
-        public static DataTable ObtenerDetalleUsuario(int uidUsuarioId)
+        public static DataTable ObtenerDetalleUsuario(int intUsuarioId)
         {
             SqlDatabase db = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbCommand = db.GetStoredProcCommand("ObtenerDetalleUsuario");
-            db.AddInParameter(dbCommand, "@UsuarioId", DbType.Int32, uidUsuarioId);
+            db.AddInParameter(dbCommand, "@UsuarioId", DbType.Int32, intUsuarioId);
             return db.ExecuteDataSet(dbCommand).Tables[0];
         }
 
-        public static DataTable ObtenerUsuariosRDC(int intCod_Obs)
+        public static DataTable ObtenerUsuariosRDC(int intCod_InfObs)
         {
             SqlDatabase db = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbCommand = db.GetStoredProcCommand("ObtenerUsuariosRDC");
-            // The argument is named as an observation code but is bound to @Cod_InfObs.
-            db.AddInParameter(dbCommand, "@Cod_InfObs", DbType.Int32, intCod_Obs);
+            db.AddInParameter(dbCommand, "@Cod_InfObs", DbType.Int32, intCod_InfObs);
             return db.ExecuteDataSet(dbCommand).Tables[0];
         }
 
-        public static DataTable ObtenerUsuariosQA(int uidUsuarioId)
+        public static DataTable ObtenerUsuariosQA(int intUsuarioId)
         {
             SqlDatabase db = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbCommand = db.GetStoredProcCommand("ObtenerUsuariosQA");
-            db.AddInParameter(dbCommand, "@UsuarioId", DbType.Int32, uidUsuarioId);
+            db.AddInParameter(dbCommand, "@UsuarioId", DbType.Int32, intUsuarioId);
             return db.ExecuteDataSet(dbCommand).Tables[0];
         }
 
