@@ -33,11 +33,8 @@ namespace DA
             database.AddInParameter(cmd, "@Mot_Cam", DbType.String, oBE.Mot_Cam);
             database.AddInParameter(cmd, "@Est_Sol", DbType.Int32, oBE.Est_Sol);
             database.AddInParameter(cmd, "@Cod_CCNN", DbType.Int32, oBE.Cod_CCNN);
-            // The user ids are sent as strings under DbType.Int32, so the provider converts them
-            // when the command runs; a value that does not parse as an integer fails at execution
-            // time, not here.
-            database.AddInParameter(cmd, "@usuario_creacion", DbType.Int32, oBE.usuario_creacion.ToString());
-            database.AddInParameter(cmd, "@usuario_modificacion", DbType.Int32, oBE.usuario_modificacion.ToString());
+            database.AddInParameter(cmd, "@usuario_creacion", DbType.Int32, oBE.usuario_creacion);
+            database.AddInParameter(cmd, "@usuario_modificacion", DbType.Int32, oBE.usuario_modificacion);
 
             database.ExecuteNonQuery(cmd);
 
@@ -84,39 +81,39 @@ namespace DA
              database.ExecuteNonQuery(cmd);
         }
 
-        public static DataTable ObtenerTodosConCapacity(int strCriterio, int Est_Sol)
+        public static DataTable ObtenerTodosConCapacity(int intCriterio, int Est_Sol)
         {
 
             Database database = new SqlDatabase(Configuracion.GetConnection);
 
             DbCommand cmd = database.GetStoredProcCommand("sp_ObtenerTodosSolicitudconCapacity");
 
-            database.AddInParameter(cmd, "@SolicitudId", DbType.Int32, strCriterio);
+            database.AddInParameter(cmd, "@SolicitudId", DbType.Int32, intCriterio);
             database.AddInParameter(cmd, "@Est_Sol", DbType.Int32, Est_Sol);
             return database.ExecuteDataSet(cmd).Tables[0];
       
         }
 
-        public static DataTable ObtenerTodos(int strCriterio, int Est_Sol)
+        public static DataTable ObtenerTodos(int intCriterio, int Est_Sol)
         {
 
             Database database = new SqlDatabase(Configuracion.GetConnection);
 
             DbCommand cmd = database.GetStoredProcCommand("sp_ObtenerTodosSolicitud");
 
-            database.AddInParameter(cmd, "@SolicitudId", DbType.Int32, strCriterio);
+            database.AddInParameter(cmd, "@SolicitudId", DbType.Int32, intCriterio);
             database.AddInParameter(cmd, "@Est_Sol", DbType.Int32, Est_Sol);
             return database.ExecuteDataSet(cmd).Tables[0];
         }
 
-        public static DataTable ObtenerTodosConGantt(int strCriterio, int Est_Sol)
+        public static DataTable ObtenerTodosConGantt(int intCriterio, int Est_Sol)
         {
 
             Database database = new SqlDatabase(Configuracion.GetConnection);
 
             DbCommand cmd = database.GetStoredProcCommand("sp_ObtenerTodosSolicitudConGantt");
 
-            database.AddInParameter(cmd, "@SolicitudId", DbType.Int32, strCriterio);
+            database.AddInParameter(cmd, "@SolicitudId", DbType.Int32, intCriterio);
             database.AddInParameter(cmd, "@Est_Sol", DbType.Int32, Est_Sol);
             return database.ExecuteDataSet(cmd).Tables[0];
         }
@@ -171,14 +168,14 @@ namespace DA
              database.ExecuteNonQuery(cmd);
         }
 
-        public static DataTable ObtenerPresentarSolicitud(int strCriterio)
+        public static DataTable ObtenerPresentarSolicitud(int intCriterio)
         {
 
             Database database = new SqlDatabase(Configuracion.GetConnection);
 
             DbCommand cmd = database.GetStoredProcCommand("sp_ObtenerPresentarSolicitud");
 
-            database.AddInParameter(cmd, "@SolicitudId", DbType.Int32, strCriterio);
+            database.AddInParameter(cmd, "@SolicitudId", DbType.Int32, intCriterio);
  
             return database.ExecuteDataSet(cmd).Tables[0];
         }
