@@ -12,7 +12,7 @@ namespace DA
     public class DAMaestroObservacion
     {
         /// <summary>
-        /// Returns the value the procedure selects, converted to int; a DBNull result becomes 0.
+        /// Returns the value the procedure selects, converted to int; no row gives 0, a DBNull throws.
         /// </summary>
         public static int Insert(BE.BEMaestroObservacion oBE)
         {

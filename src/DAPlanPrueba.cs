@@ -16,9 +16,9 @@ namespace DA
     public class DAPlanPrueba
     {
         /// <summary>
-        /// Unlike the other inserts this returns the first column of the first row from
-        /// sp_insertPlanPrueba, converted to int. Convert.ToInt32 turns a null result into 0, while
-        /// a DBNull value or non-numeric text throws.
+        /// Returns the first column of the first row from sp_insertPlanPrueba, converted to int.
+        /// Convert.ToInt32 turns a null result into 0, while a DBNull value or non-numeric text
+        /// throws.
         /// </summary>
         public static int Insert(BEPlanPrueba oBE)
         {

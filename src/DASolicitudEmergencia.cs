@@ -32,8 +32,8 @@ namespace DA
 
             db.AddInParameter(dbCommand, "@usuario_modificacion", DbType.Int32, oBE.usuario_modificacion);
 
-            // Convert.ToInt32 gives 0 for a DBNull result and throws for a null reference, so a
-            // procedure that selects nothing makes this call throw.
+            // Convert.ToInt32 gives 0 for a null result, when the procedure selects no row, and
+            // throws for a DBNull value.
             return Convert.ToInt32(db.ExecuteScalar(dbCommand));
 
         }
